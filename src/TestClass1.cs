@@ -51,7 +51,7 @@ namespace Leaf.Parallel
 
     public void Test2()
     {
-      // Ten 100 ms tasks. The printed thread ids show how the work was spread.
+      // Eleven 100 ms tasks, 0 to 10. The printed thread ids show how the work was spread.
       NParallel.For(0, 10,
                     i =>
                     {
