@@ -79,26 +79,25 @@ namespace Leaf.Parallel
       int iLocalCount = Environment.TickCount;
 
 
-      var iResut = NParallel.For<double>(1, iTest,
+      var iResult = NParallel.For<double>(1, iTest,
                               i => System.Math.Sin((i % 360) * 0.01),
                                 (i, j) => i + j);
 
       var iCalc = Environment.TickCount - iLocalCount;
-      Console.WriteLine("Result is {0} , UseTick {1} with NParallel 1", iResut, iCalc);
+      Console.WriteLine("Result is {0} , UseTick {1} with NParallel 1", iResult, iCalc);
 
       iLocalCount = Environment.TickCount;
-      iLocalCount = Environment.TickCount;
       // Resets the sum so the plain loop is timed and summed from zero.
-      iResut = 0;
+      iResult = 0;
       for (int i = 1; i <= iTest; i++)
       {
-        iResut += System.Math.Sin((i % 360) * 0.01);
+        iResult += System.Math.Sin((i % 360) * 0.01);
       }
 
       iCalc = Environment.TickCount - iLocalCount;
 
 
-      Console.WriteLine("Result is {0} , UseTick {1} with Local", iResut, iCalc);
+      Console.WriteLine("Result is {0} , UseTick {1} with Local", iResult, iCalc);
     }
 
     public void Test5()
