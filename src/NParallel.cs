@@ -5,8 +5,7 @@ using System.Threading.Tasks;
 namespace Leaf.Parallel
 {
   /// <summary>
-  /// Selects how completion and error callbacks are delivered; the shown code does not use these
-  /// values itself.
+  /// Selects how completion and error callbacks are delivered.
   /// </summary>
   public enum CallbackMode
   {
